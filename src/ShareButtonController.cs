@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ShareButtonController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+    public void ShareButtonOnClick()
+    {
+        // Mode is set before starting so the capture runs with mode 0.
+        Screenshot.instance.scrMode = 0;
+        Screenshot.instance.SSStart();
+    }
+}
