@@ -22,7 +22,7 @@ public class ItemData : IStoreAssets {
         "Desc",                                 // ビューに表示されるアイテムの説明:     
         "zenrotro_gkgirl_maxenemy1",          // 商品ID:                              
         100,                                    // アイテム単価:                          
-        "crystal",                              // 通貨ID:                 
+        MAXENEMY_CURRENCY_ITEM_ID,              // 通貨ID:                 
         new PurchaseWithMarket(                 // アイテム価格:                          
             new MarketItem("zenrotro_gkgirl_maxenemy1",
                            1)));					// 価格					
@@ -33,7 +33,7 @@ public class ItemData : IStoreAssets {
         "Desc",                                 // ビューに表示されるアイテムの説明:     
         "zenrotro_gkgirl_maxenemy2",          // 商品ID:                              
         200,                                   // アイテム単価:                          
-        "crystal",                              // 通貨ID:                 
+        MAXENEMY_CURRENCY_ITEM_ID,              // 通貨ID:                 
         new PurchaseWithMarket(                 // アイテム価格:                          
             new MarketItem("zenrotro_gkgirl_maxenemy2",
                            2)));					// 価格
@@ -44,7 +44,7 @@ public class ItemData : IStoreAssets {
         "Desc",                                 // ビューに表示されるアイテムの説明:     
         "zenrotro_gkgirl_maxenemy3",          // 商品ID:                              
         300,                                   // アイテム単価:                          
-        "crystal",                              // 通貨ID:                 
+        MAXENEMY_CURRENCY_ITEM_ID,              // 通貨ID:                 
         new PurchaseWithMarket(                 // アイテム価格:                          
             new MarketItem("zenrotro_gkgirl_maxenemy3",
                            3)));					// 価格
@@ -55,7 +55,7 @@ public class ItemData : IStoreAssets {
         "Desc",                                 // ビューに表示されるアイテムの説明:     
         "zenrotro_gkgirl_maxenemy4",          // 商品ID:                              
         400,                                   // アイテム単価:                          
-        "crystal",                              // 通貨ID:                 
+        MAXENEMY_CURRENCY_ITEM_ID,              // 通貨ID:                 
         new PurchaseWithMarket(                 // アイテム価格:                          
             new MarketItem("zenrotro_gkgirl_maxenemy4",
 						   4)));					// 価格
