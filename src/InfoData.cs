@@ -29,8 +29,7 @@ public class InfoData {
             versionName = andVerCheck.GetAppVersionName_Android();
 #endif
             for (int i = 0; i < infodata.Length; i++) {
-                if (infodata[i].os != os || infodata[i].appver != versionName) continue;
-                {
+                if (infodata[i].os == os && infodata[i].appver == versionName) {
                     Main.instance.appInfo = infodata[i];
                     break;
                 }
