@@ -13,7 +13,7 @@ public class ItemData : IStoreAssets {
 
     // 必須支払い用仮想通貨アイテム. id:"maxenemy"
     public const string MAXENEMY_CURRENCY_ITEM_ID = "maxenemy";
-    public static VirtualCurrency CRYSTAL_CURRENCY = new VirtualCurrency("maxenemy", "Desc", "maxenemy");
+    public static VirtualCurrency MAXENEMY_CURRENCY = new VirtualCurrency("maxenemy", "Desc", "maxenemy");
 
     /// 仮想通貨アイテム. id:"zenrotro_gkgirl_maxenemy1"
     public const string MAXENEMY_ITEM_ID_1 = "zenrotro_gkgirl_maxenemy1";
@@ -76,7 +76,7 @@ public class ItemData : IStoreAssets {
 	}
 
 	public VirtualCurrency[] GetCurrencies(){
-		return new VirtualCurrency[]{CRYSTAL_CURRENCY};
+		return new VirtualCurrency[]{MAXENEMY_CURRENCY};
 	}
 
 	public VirtualCurrencyPack[] GetCurrencyPacks(){
